@@ -13,7 +13,7 @@ namespace JALRINIX.SQL.Context
         public SqlSugarScope Db = new SqlSugarScope(new ConnectionConfig()
         {
             DbType = DbType.Sqlite,
-            ConnectionString = $@"DataSource=DB\HD_Base.db;",
+            ConnectionString = $@"DataSource=DB/HD_Base.db;",
             IsAutoCloseConnection = true//自动释放数据务，
                                         //如果存在事务，在事务结束后释放
                                         //建议使用,减少服务器连接数
