@@ -214,8 +214,9 @@ namespace JALRINIX.SQL
         }
 
         /// <summary>
-        /// KeyName is the caller's argument text, e.g. SaveConfig(IsTubeScan) gives "IsTubeScan",
-        /// so the property is found by name and its current value is saved.
+        /// KeyName is the caller's argument text, e.g. SaveConfig(IsTubeScan) gives "IsTubeScan"
+        /// and SaveConfig(config.IsTubeScan) gives "config.IsTubeScan", so the property is found by
+        /// the name after the last dot and its current value is saved.
         /// </summary>
         public void SaveConfig(object key,
                    [CallerArgumentExpression("key")]
@@ -225,7 +226,7 @@ namespace JALRINIX.SQL
             {
                 return;
             }
-            var p = typeof(HDConfig).GetProperty(KeyName);
+            var p = typeof(HDConfig).GetProperty(KeyName[(KeyName.LastIndexOf('.') + 1)..]);
 
             if (p != null)
             {

@@ -79,13 +79,16 @@ namespace JALRINIX.SQL.Tests
             config.RotarySpeed = RotarySpeed;
             config.PatientIdTriggerLength = 12;
             config.PaperOutputDelay = 4;
+            config.PrintBaudRate = 9600;
 
             config.SaveConfig(RotarySpeed);
             config.SaveConfig("PatientIdTriggerLength");
+            config.SaveConfig(config.PrintBaudRate);
 
             var loaded = new HDConfig(ctx);
             Assert.Equal(9, loaded.RotarySpeed);
             Assert.Equal(12, loaded.PatientIdTriggerLength);
+            Assert.Equal(9600, loaded.PrintBaudRate);
             Assert.Equal(0, loaded.PaperOutputDelay);
         }
     }
