@@ -1,4 +1,5 @@
 using JALRINIX.Core.Dependency;
+using JALRINIX.Core.GlobalData;
 using JALRINIX.SQL.Context;
 using Model;
 using SqlSugar;
@@ -26,21 +27,21 @@ namespace JALRINIX.SQL
         /// </summary>
         public void SaveStatistical()
         {
-            if (JALRINIX.Core.GlobalData.StatisticalData.Statistical != null)
+            if (StatisticalData.Statistical != null)
             {
-                JALRINIX.Core.GlobalData.StatisticalData.Statistical.Id = Db.Insertable(JALRINIX.Core.GlobalData.StatisticalData.Statistical).ExecuteReturnIdentity();
+                StatisticalData.Statistical.Id = Db.Insertable(StatisticalData.Statistical).ExecuteReturnIdentity();
             }
         }
         public void AddAbnormal(string abnormal)
         {
-            if (JALRINIX.Core.GlobalData.StatisticalData.Statistical != null)
+            if (StatisticalData.Statistical != null)
             {
                 // Each call appends ";" plus the text, e.g. "" then "jam" gives ";jam"; a null
                 // Abnormal becomes ";jam" as well.
-                JALRINIX.Core.GlobalData.StatisticalData.Statistical.Abnormal += $";{abnormal}";
+                StatisticalData.Statistical.Abnormal += $";{abnormal}";
                 // The row is found by Id, so SaveStatistical must run first or the update matches
                 // no row.
-                Db.Updateable(JALRINIX.Core.GlobalData.StatisticalData.Statistical).ExecuteCommand();
+                Db.Updateable(StatisticalData.Statistical).ExecuteCommand();
             }
         }
     }
