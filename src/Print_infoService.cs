@@ -4,7 +4,6 @@ using Model;
 using SqlSugar;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 
 namespace JALRINIX.SQL
 {

@@ -43,7 +43,7 @@ namespace JALRINIX.SQL
             {
                 // Returns an empty string, never null, both when no row has the code and when the
                 // stored name is null.
-                return info?.TubeColorName??"";
+                return info.TubeColorName??"";
             }
             return "";
         }
